@@ -14,7 +14,6 @@ using System.Windows.Threading;
 
 using MahApps.Metro;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 
 using BiosSetupConsole.Features;
 using Norrano.Bios.SetupControlEnvironment.GlobalVariables.BootOption;

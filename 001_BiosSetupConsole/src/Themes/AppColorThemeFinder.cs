@@ -1,4 +1,4 @@
-using Norrano;
+using SkinColor = Norrano.SkinColor;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace BiosSetupConsole.Features.Common
+{
+    public class BootOptionPriorityButtonClickedEventArgs : RoutedEventArgs
+    {
+    }
+}

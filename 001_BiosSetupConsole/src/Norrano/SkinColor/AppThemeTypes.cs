@@ -1,0 +1,9 @@
+namespace Norrano.SkinColor
+{
+    public enum AppThemeTypes
+    {
+        Light,
+
+        Dark
+    }
+}

@@ -1,0 +1,13 @@
+namespace Norrano.SkinColor
+{
+    public enum GuiAccentColors
+    {
+        Blue,
+
+        Green,
+
+        Orange,
+
+        Red
+    }
+}

@@ -1,0 +1,13 @@
+namespace Norrano.SkinColor
+{
+    public enum MotherboardProductTypes
+    {
+        ProductTypeStandard,
+
+        ProductTypeRog,
+
+        ProductTypeTuf,
+
+        ProductTypeViper
+    }
+}
