@@ -10,7 +10,7 @@ namespace Norrano.MultiLanguage
     /// </summary>
     public sealed class MultiLanguagePath : IDisposable
     {
-        public const string DefaultLanguageCode = "eng";
+        internal const string DefaultLanguageCode = "eng";
 
         private const string LanguageValueName = "Language";
 
@@ -26,7 +26,7 @@ namespace Norrano.MultiLanguage
         /// <summary>
         /// The folder of one language's files, Languages/&lt;code&gt; beside the program.
         /// </summary>
-        public static string GetLanguageFolder(string languageCode)
+        internal static string GetLanguageFolder(string languageCode)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", languageCode);
         }
