@@ -14,38 +14,22 @@ namespace BiosSetupConsole.Tests
             m_skin.Dispose();
         }
 
-        [Fact]
-        public void ReadsTheColourAndThemeThatTheKeyHolds()
-        {
-            m_skin.Set("AccentColor", "Green");
-            m_skin.Set("AppTheme", "Dark");
-
-            using (GuiSkinInfo skinInfo = new GuiSkinInfo())
-            {
-                skinInfo.GetColor(out GuiAccentColors accentColor);
-                skinInfo.GetAppTheme(out AppThemeTypes appTheme);
-
-                Assert.Equal(GuiAccentColors.Green, accentColor);
-                Assert.Equal(AppThemeTypes.Dark, appTheme);
-            }
-        }
-
         [Theory]
-        [InlineData("Purple")]
-        [InlineData("2")]
-        [InlineData(null)]
-        public void UnknownOrMissingValuesGiveBlueAndLight(string value)
+        [InlineData("Green", "Dark", GuiAccentColors.Green, AppThemeTypes.Dark)]
+        [InlineData("Purple", "1", GuiAccentColors.Blue, AppThemeTypes.Light)]
+        [InlineData(null, null, GuiAccentColors.Blue, AppThemeTypes.Light)]
+        public void ReadsTheKeyWithUnknownOrMissingValuesGivingBlueAndLight(string colorValue, string themeValue, GuiAccentColors expectedColor, AppThemeTypes expectedTheme)
         {
-            m_skin.Set("AccentColor", value);
-            m_skin.Set("AppTheme", value);
+            m_skin.Set("AccentColor", colorValue);
+            m_skin.Set("AppTheme", themeValue);
 
             using (GuiSkinInfo skinInfo = new GuiSkinInfo())
             {
                 skinInfo.GetColor(out GuiAccentColors accentColor);
                 skinInfo.GetAppTheme(out AppThemeTypes appTheme);
 
-                Assert.Equal(GuiAccentColors.Blue, accentColor);
-                Assert.Equal(AppThemeTypes.Light, appTheme);
+                Assert.Equal(expectedColor, accentColor);
+                Assert.Equal(expectedTheme, appTheme);
             }
         }
 
