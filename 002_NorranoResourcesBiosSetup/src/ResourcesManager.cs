@@ -76,7 +76,7 @@ namespace Norrano.Resources.BiosSetup
             bool bMyResoruce = false;
             string sMyIconXamlKeyword = string.Empty;
 
-            originalRd = GetThemeResourceDictionary(theme);
+            originalRd = GetIconResourceDictionary(theme);
             if (originalRd == null)
             {
                 return;

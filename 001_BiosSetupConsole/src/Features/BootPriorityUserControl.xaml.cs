@@ -112,6 +112,10 @@ namespace BiosSetupConsole.Features
         private void ListBoxItem_Drop(object sender, DragEventArgs e)
         {
             BootLoadOption source = e.Data.GetData(typeof(BootLoadOption)) as BootLoadOption;
+            if (source == null)
+            {
+                return;
+            }
             BootLoadOption target = ((ListBoxItem)(sender)).DataContext as BootLoadOption;
             int removedIdx = bootPriorityListBox.Items.IndexOf(source);
             int targetIdx = bootPriorityListBox.Items.IndexOf(target);
