@@ -208,8 +208,6 @@ namespace BiosSetupConsole
         /// </summary>
         private void LoadUserControl(AppPageFeatures newAppPageFeature)
         {
-            string languageAbbrev = string.Empty;
-
             FlowDirection userInterfaceFlowDirection = FlowDirection.LeftToRight;
 
             if (newAppPageFeature == AppPageFeatures.Unknown)
@@ -362,8 +360,6 @@ namespace BiosSetupConsole
         /// </summary>
         private void MainSetupPanel_BootOptionPriorityButtonClicked(object sender, RoutedEventArgs e)
         {
-            string languageAbbrev = string.Empty;
-
             FlowDirection userInterfaceFlowDirection = FlowDirection.LeftToRight;
 
             MainSetupUserControl mainSetupUserControl = null;
@@ -502,17 +498,17 @@ namespace BiosSetupConsole
         /// The timer stops on its first tick, so the page update runs once, about one second after
         /// the call.
         /// </summary>
-        private void HandleLanguageChnaged4DisplayFeatureFrameWithDelay()
+        private void HandleLanguageChanged4DisplayFeatureFrameWithDelay()
         {
             DispatcherTimer dispatcherTimer = new DispatcherTimer();
 
-            dispatcherTimer.Tick += HandleLanguageChnagedDispatcherTimer_Tick;
+            dispatcherTimer.Tick += HandleLanguageChangedDispatcherTimer_Tick;
 
             dispatcherTimer.Interval = TimeSpan.FromSeconds(1);
 
             dispatcherTimer.Start();
         }
-        private void HandleLanguageChnagedDispatcherTimer_Tick(object sender, EventArgs e)
+        private void HandleLanguageChangedDispatcherTimer_Tick(object sender, EventArgs e)
         {
             DispatcherTimer dispatcherTimer = null;
 
@@ -525,12 +521,12 @@ namespace BiosSetupConsole
 
             dispatcherTimer.Stop();
 
-            this.HandleLanguageChnaged4DisplayFeatureFrame();
+            this.HandleLanguageChanged4DisplayFeatureFrame();
         }
         /// <summary>
         /// Blank language codes are ignored before the page is touched.
         /// </summary>
-        private void HandleLanguageChnaged4DisplayFeatureFrame()
+        private void HandleLanguageChanged4DisplayFeatureFrame()
         {
             string languageAbbreviation;
 
@@ -541,13 +537,13 @@ namespace BiosSetupConsole
                 return;
             }
 
-            this.HandleLanguageChnaged4DisplayFeatureFrame(languageAbbreviation);
+            this.HandleLanguageChanged4DisplayFeatureFrame(languageAbbreviation);
         }
         /// <summary>
         /// Only the first child of the page grid is updated, and only when it is the main setup
         /// page; unsupported codes are ignored.
         /// </summary>
-        private void HandleLanguageChnaged4DisplayFeatureFrame(string languageAbbreviation)
+        private void HandleLanguageChanged4DisplayFeatureFrame(string languageAbbreviation)
         {
             UserControl aDisplayPageFeaturePage = null;
 
@@ -736,7 +732,7 @@ namespace BiosSetupConsole
         }
         private void ChangeWindowIcon(GuiAccentColors newAccentColor)
         {
-            Uri pIconSourceUri;
+            Uri iconSourceUri;
 
             string iconSource;
 
@@ -747,21 +743,21 @@ namespace BiosSetupConsole
                 case GuiAccentColors.Orange:
                 case GuiAccentColors.Red:
                     iconSource = string.Format("pack://application:,,,/Images/{0}/app.ico", newAccentColor.ToString());
-                    pIconSourceUri = new Uri(iconSource, UriKind.RelativeOrAbsolute);
+                    iconSourceUri = new Uri(iconSource, UriKind.RelativeOrAbsolute);
                     break;
 
                 default:
-                    pIconSourceUri = new Uri("pack://application:,,,/Images/Blue/app.ico", UriKind.RelativeOrAbsolute);
+                    iconSourceUri = new Uri("pack://application:,,,/Images/Blue/app.ico", UriKind.RelativeOrAbsolute);
                     break;
             }
 
-            this.Icon = BitmapFrame.Create(pIconSourceUri);
+            this.Icon = BitmapFrame.Create(iconSourceUri);
         }
 
         private void ChangeUserControl(GuiAccentColors newAccentColor)
         {
         }
-        private void ChangeUserControl(AppThemeTypes newAAppThemeType)
+        private void ChangeUserControl(AppThemeTypes newAppThemeType)
         {
         }
         private void ChangeUserControl(string newLanguageCode)
@@ -810,23 +806,23 @@ namespace BiosSetupConsole
         /// </summary>
         private void HandleAccentColorChanged(object sender, GuiAccentColorChangedEventArgs e)
         {
-            GuiAccentColors aColorName = GuiAccentColors.Blue;
+            GuiAccentColors newAccentColor = GuiAccentColors.Blue;
 
             try
             {
-                aColorName = e.AccentColor;
+                newAccentColor = e.AccentColor;
 
                 // A colour equal to the current one is ignored.
-                if (this.AccentColor == aColorName)
+                if (this.AccentColor == newAccentColor)
                 {
                     return;
                 }
 
-                this.Dispatcher.Invoke(new AppAccentColorChangedEventHandler(this.ChangeSkin), aColorName);
+                this.Dispatcher.Invoke(new AppAccentColorChangedEventHandler(this.ChangeSkin), newAccentColor);
 
-                this.Dispatcher.Invoke(new AppAccentColorChangedEventHandler(this.ChangeWindowIcon), aColorName);
+                this.Dispatcher.Invoke(new AppAccentColorChangedEventHandler(this.ChangeWindowIcon), newAccentColor);
 
-                this.Dispatcher.Invoke(new AppAccentColorChangedEventHandler(this.ChangeUserControl), aColorName);
+                this.Dispatcher.Invoke(new AppAccentColorChangedEventHandler(this.ChangeUserControl), newAccentColor);
             }
 
             catch (Exception ex)
@@ -925,12 +921,12 @@ namespace BiosSetupConsole
                 // handler returns.
                 Application.Current.Dispatcher.BeginInvoke(
                                                 DispatcherPriority.Normal,
-                                                new System.Action(
+                                                new Action(
                                                         delegate ()
                                                         {
                                                             this.LoadLanguageResource();
 
-                                                            this.HandleLanguageChnaged4DisplayFeatureFrameWithDelay();
+                                                            this.HandleLanguageChanged4DisplayFeatureFrameWithDelay();
                                                         }
                                                     ));
 
