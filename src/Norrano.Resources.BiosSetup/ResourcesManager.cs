@@ -70,14 +70,14 @@ namespace Norrano.Resources.BiosSetup
         /// </summary>
         public static void ApplyResource(this ContentControl control, string theme)
         {
-            ResourceDictionary originalRd = null;
+            ResourceDictionary newDictionary = null;
             int iItsNumber = 0;
             int iContains = 0;
-            bool bMyResoruce = false;
+            bool bMyResource = false;
             string sMyIconXamlKeyword = string.Empty;
 
-            originalRd = GetIconResourceDictionary(theme);
-            if (originalRd == null)
+            newDictionary = GetIconResourceDictionary(theme);
+            if (newDictionary == null)
             {
                 return;
             }
@@ -86,32 +86,32 @@ namespace Norrano.Resources.BiosSetup
 
             // Finds the first merged entry from this library whose source holds Icons.xaml but not
             // Styles/Icons.xaml, and iItsNumber ends as its index.
-            foreach (ResourceDictionary mergedDictionaries in control.Resources.MergedDictionaries)
+            foreach (ResourceDictionary currentDic in control.Resources.MergedDictionaries)
             {
-                if (mergedDictionaries.Source == null || string.IsNullOrEmpty(mergedDictionaries.Source.OriginalString))
+                if (currentDic.Source == null || string.IsNullOrEmpty(currentDic.Source.OriginalString))
                 {
                     iItsNumber++;
                     continue;
                 }
 
-                iContains = mergedDictionaries.Source.OriginalString.IndexOf("pack://application:,,,/Norrano.Resources.BiosSetup;component");
+                iContains = currentDic.Source.OriginalString.IndexOf("pack://application:,,,/Norrano.Resources.BiosSetup;component");
                 if (iContains == -1)
                 {
                     iItsNumber++;
                     continue;
                 }
 
-                if (!CheckIconsXamlExist4MergedDictionaries(mergedDictionaries.Source.ToString(), sMyIconXamlKeyword, "Styles/Icons.xaml"))
+                if (!CheckKeywordExist4MergedDictionaries(currentDic.Source.ToString(), sMyIconXamlKeyword, "Styles/Icons.xaml"))
                 {
                     iItsNumber++;
                     continue;
                 }
 
-                bMyResoruce = true;
+                bMyResource = true;
                 break;
             }
 
-            if (bMyResoruce)
+            if (bMyResource)
             {
                 // At most one entry is removed. The loop has ended, so changing the collection is
                 // allowed here.
@@ -120,7 +120,7 @@ namespace Norrano.Resources.BiosSetup
 
             // Always appended, even when nothing was removed, so the set placed last wins lookups
             // on this control.
-            control.Resources.MergedDictionaries.Add(originalRd);
+            control.Resources.MergedDictionaries.Add(newDictionary);
         }
 
         #region --- ContentControl function ---
@@ -202,7 +202,7 @@ namespace Norrano.Resources.BiosSetup
                 }
 
                 // Skips Styles/Icons.xaml, so only a set named like BlueIcons.xaml is replaced.
-                if (!CheckIconsXamlExist4MergedDictionaries(currentDic.Source.ToString(), mergedResourcePath, "Styles/Icons.xaml"))
+                if (!CheckKeywordExist4MergedDictionaries(currentDic.Source.ToString(), mergedResourcePath, "Styles/Icons.xaml"))
                 {
                     myItemNumber++;
                     continue;
@@ -211,7 +211,7 @@ namespace Norrano.Resources.BiosSetup
 
                 #region -- 判斷是否已是主題顏色，如果已是則中斷更換 --
                 myKeyword = string.Format("{0}Icons.xaml", theme);
-                if (CheckIconsXamlExist4MergedDictionaries(currentDic.Source.ToString(), myKeyword, string.Empty))
+                if (CheckKeywordExist4MergedDictionaries(currentDic.Source.ToString(), myKeyword, string.Empty))
                 {
                     break;
                 }
@@ -259,7 +259,7 @@ namespace Norrano.Resources.BiosSetup
                     continue;
                 }
 
-                if (!CheckIconsXamlExist4MergedDictionaries(currentDic.Source.ToString(), mergedResourcePath, string.Empty))
+                if (!CheckKeywordExist4MergedDictionaries(currentDic.Source.ToString(), mergedResourcePath, string.Empty))
                 {
                     myItemNumber++;
                     continue;
@@ -269,7 +269,7 @@ namespace Norrano.Resources.BiosSetup
                 #region -- 判斷是否已是主題顏色，如果已是則中斷更換 --
                 // Any occurrence of the theme name in the source counts as already applied, and
                 // the collection is left untouched.
-                if (CheckIconsXamlExist4MergedDictionaries(currentDic.Source.ToString(), theme, string.Empty))
+                if (CheckKeywordExist4MergedDictionaries(currentDic.Source.ToString(), theme, string.Empty))
                 {
                     break;
                 }
@@ -291,12 +291,10 @@ namespace Norrano.Resources.BiosSetup
         /// Example: ".../Styles/BlueIcons.xaml" with "Icons.xaml" and skip "Styles/Icons.xaml"
         /// gives true, while ".../Styles/Icons.xaml" gives false.
         /// </summary>
-        private static bool CheckIconsXamlExist4MergedDictionaries(string sourceText, string compareKeyword, string skipKeyword)
+        private static bool CheckKeywordExist4MergedDictionaries(string sourceText, string compareKeyword, string skipKeyword)
         {
             bool bResult = false;
             int iNeedNumber = 0;
-            string sCompareKeyword = string.Empty;
-            string sSourceText = string.Empty;
 
             if (string.IsNullOrEmpty(sourceText) || string.IsNullOrWhiteSpace(sourceText))
             {
@@ -308,9 +306,7 @@ namespace Norrano.Resources.BiosSetup
                 return bResult;
             }
 
-            sSourceText = sourceText;
-            sCompareKeyword = compareKeyword;
-            iNeedNumber = sSourceText.IndexOf(sCompareKeyword);
+            iNeedNumber = sourceText.IndexOf(compareKeyword);
             if (iNeedNumber == -1)
             {
                 return bResult;
@@ -328,7 +324,7 @@ namespace Norrano.Resources.BiosSetup
             }
 
             bResult = false;
-            iNeedNumber = sSourceText.IndexOf(skipKeyword);
+            iNeedNumber = sourceText.IndexOf(skipKeyword);
             if (iNeedNumber != -1)
             {
                 return bResult;
